@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ForParentsButton : ButtonListenerWithAnimation {
+	
+	public StartScreenController startScreenController;
+	
+	public override void SelectAction(){
+		startScreenController.GoToForParents();
+	}
+}
