@@ -68,11 +68,9 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate = 30;
 		public static SystemLanguage systemLanguage = Enum.TryParse(CultureInfo.CurrentCulture.EnglishName.Split(' ')[0], out SystemLanguage l) ? l : SystemLanguage.Unknown;
-		public static string loadedLevelName;
 		public static void LoadLevel(string name)
 		{
 			Console.WriteLine("level: " + name);
-			loadedLevelName = name;
 			foreach (var g in Player.objects.Where(g => g.transform.parent == null && !g.kept).ToList()) Player.Kill(g);
 		}
 		public static void OpenURL(string url) => Console.WriteLine("url: " + url);

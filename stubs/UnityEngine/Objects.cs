@@ -53,8 +53,6 @@ namespace UnityEngine
 		internal bool started;
 		public Transform transform => gameObject.transform;
 		public Animation animation => gameObject.animation;
-		public Renderer renderer => gameObject.renderer;
-		public Collider collider => gameObject.collider;
 		public GUITexture guiTexture => gameObject.GetComponent<GUITexture>();
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 	}
