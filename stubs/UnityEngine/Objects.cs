@@ -28,7 +28,7 @@ namespace UnityEngine
 		public void SetActive(bool on)
 		{
 			if (on == active) return;
-			if (!on) foreach (var c in comps.ToList()) { Player.Send(c, "OnDisable"); Player.cos.RemoveAll(co => co.owner == c); }
+			if (!on) foreach (var c in comps.ToList()) Player.Disable(c);
 			active = on;
 			if (on) foreach (var c in comps.Where(c => c.started).ToList()) Player.Send(c, "OnEnable");
 		}
@@ -144,6 +144,12 @@ namespace UnityEngine
 			f?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 
+		internal static void Disable(Component c)
+		{
+			Send(c, "OnDisable");
+			cos.RemoveAll(r => r.owner == c);
+		}
+
 		internal static void Step(Routine c)
 		{
 			if (!c.e.MoveNext()) { cos.Remove(c); return; }
@@ -164,9 +170,8 @@ namespace UnityEngine
 			}
 			else if (o is Component c)
 			{
-				Send(c, "OnDisable");
+				Disable(c);
 				c.gameObject.comps.Remove(c);
-				cos.RemoveAll(r => r.owner == c);
 			}
 			o.destroyed = true;
 		}
