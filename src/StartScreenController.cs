@@ -409,7 +409,7 @@ public class StartScreenController : MonoBehaviour
 	
 		if(isTransitioning){return;} //input is disabled durring transition
 		
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			if(homeButton.enabled){
 				GoToPlayButton();
 			}else if(playButton.collider.enabled){

@@ -127,7 +127,10 @@ public class StartScreenTests : GameTest
 			Do("tap 512 499", "wait 2");
 			Assert.True(c.homeButtonHigh.enabled);
 		}
-		Do("key Escape", "wait 2");
+		Input.keysHeld.Add(KeyCode.Escape);
+		Do("wait 2");
+		Input.keysHeld.Clear();
+		Player.Frame();
 		Assert.DoesNotContain("quit", Printed);
 		Do("key Escape");
 		Assert.EndsWith("quit", Printed.Trim());

@@ -86,8 +86,9 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static bool mouseButton0;
 		public static HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
 		public static bool GetMouseButton(int button) => button == 0 && mouseButton0;
-		public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => keysHeld.Contains(key) && !keysBefore.Contains(key);
 	}
 
 	public static class SystemInfo { public static string deviceUniqueIdentifier = Environment.MachineName; }

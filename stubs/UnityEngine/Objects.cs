@@ -129,6 +129,7 @@ namespace UnityEngine
 			foreach (var c in Live<Camera>()) c.gameObject.SendMessage("OnPostRender");
 			foreach (var c in cos.Where(c => c.endOfFrame).ToList()) if (cos.Contains(c)) Step(c);
 			while (doomed.Count > 0) { var o = doomed[0]; doomed.RemoveAt(0); Kill(o); }
+			Input.keysBefore = new HashSet<KeyCode>(Input.keysHeld);
 		}
 
 		static void Each(string message) { foreach (var c in objects.SelectMany(g => g.comps).Where(c => c.started).ToList()) Send(c, message); }
