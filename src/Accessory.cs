@@ -53,29 +53,28 @@ public class Accessory : MonoBehaviour
 		{
 			h.accessories.Add(this);
 		}
-		float num = 1f;
-		int num2 = 1;
-		Vector2 b = h.transform.InverseTransformPoint(gameObject.transform.position);
+		float closestDistance = 1f;
+		int closestIndex = 1;
+		Vector2 pointInHair = h.transform.InverseTransformPoint(gameObject.transform.position);
 		for (int i = 0; i < h.customLineRenderer.vertexCount; i++)
 		{
-			float num3 = Vector2.Distance((Vector2)h.customLineRenderer.m_Points[i].position, b);
-			if (num3 < num)
+			float distance = Vector2.Distance(h.customLineRenderer.m_Points[i].position, pointInHair);
+			if (distance < closestDistance)
 			{
-				num = num3;
-				num2 = i;
+				closestDistance = distance;
+				closestIndex = i;
 			}
 		}
-		if (num2 < 2)
+		if (closestIndex < 2)
 		{
-			num2 = 2;
+			closestIndex = 2;
 		}
-		Vector3 a = h.transform.InverseTransformPoint(gameObject.transform.position);
-		this.positionOffset = a - h.customLineRenderer.m_Points[num2].position;
+		Vector3 positionInHair = h.transform.InverseTransformPoint(gameObject.transform.position);
+		this.positionOffset = positionInHair - h.customLineRenderer.m_Points[closestIndex].position;
 		this.positionOffset.z = 0f;
-		this.pointIndex = num2;
+		this.pointIndex = closestIndex;
 		this.hairObjectToFollow = h;
-		float z = gameObject.transform.rotation.eulerAngles.z;
-		this.initialAngle = this.hairRotation() - z;
+		this.initialAngle = this.hairRotation() - gameObject.transform.rotation.eulerAngles.z;
 		this.belongsToBackHair = h.isBackHair;
 		this.didSnap = true;
 		this.isInstalled = false;
@@ -88,8 +87,7 @@ public class Accessory : MonoBehaviour
 		this.didSnap = false;
 		if (this.isGlasses)
 		{
-			GameObject gameObject = GameObject.Find("face");
-			this.gameObject.transform.parent = gameObject.transform;
+			this.gameObject.transform.parent = GameObject.Find("face").transform;
 		}
 	}
 
@@ -118,16 +116,14 @@ public class Accessory : MonoBehaviour
 		}
 		for (int i = 0; i < base.transform.childCount; i++)
 		{
-			Transform child = base.transform.GetChild(i);
-			Accessory component = child.GetComponent<Accessory>();
-			component.DestroyAccessory();
+			base.transform.GetChild(i).GetComponent<Accessory>().DestroyAccessory();
 		}
 		Vector3[] pathArray = new Vector3[2];
 		pathArray[0] = (pathArray[1] = this.gameObject.transform.position);
-		float num = UnityEngine.Random.value * 0.01f;
-		float num2 = UnityEngine.Random.value * 0.1f - 0.05f;
-		pathArray[0].y += num;
-		pathArray[0].x = (pathArray[1].x += num2);
+		float lift = UnityEngine.Random.value * 0.01f;
+		float drift = UnityEngine.Random.value * 0.1f - 0.05f;
+		pathArray[0].y += lift;
+		pathArray[0].x = (pathArray[1].x += drift);
 		pathArray[1].y -= 2.8f;
 		if (pathArray[0].z > 0.45f)
 		{
@@ -162,17 +158,17 @@ public class Accessory : MonoBehaviour
 
 	private void RemoveMe()
 	{
-		MeshRenderer component = gameObject.GetComponent<MeshRenderer>();
-		for (int i = 0; i < component.materials.Length; i++)
+		MeshRenderer meshRenderer = gameObject.GetComponent<MeshRenderer>();
+		for (int i = 0; i < meshRenderer.materials.Length; i++)
 		{
-			UnityEngine.Object.Destroy(component.materials[i]);
+			UnityEngine.Object.Destroy(meshRenderer.materials[i]);
 		}
-		for (int j = 0; j < component.sharedMaterials.Length; j++)
+		for (int j = 0; j < meshRenderer.sharedMaterials.Length; j++)
 		{
-			UnityEngine.Object.Destroy(component.sharedMaterials[j]);
+			UnityEngine.Object.Destroy(meshRenderer.sharedMaterials[j]);
 		}
-		UnityEngine.Object.Destroy(component.material);
-		UnityEngine.Object.Destroy(component.sharedMaterial);
+		UnityEngine.Object.Destroy(meshRenderer.material);
+		UnityEngine.Object.Destroy(meshRenderer.sharedMaterial);
 		UnityEngine.Object.Destroy(this.gameObject.GetComponent<AccessoryHolder>());
 		UnityEngine.Object.Destroy(this.gameObject.GetComponent<MeshFilter>());
 		UnityEngine.Object.Destroy(this.gameObject.GetComponent<MeshRenderer>());
@@ -193,29 +189,29 @@ public class Accessory : MonoBehaviour
 
 	private void updateAccessory()
 	{
-		Vector3 vector = this.hairObjectToFollow.customLineRenderer.transform.TransformPoint(this.hairObjectToFollow.customLineRenderer.m_Points[this.pointIndex].position + this.positionOffset);
-		vector.z = this.zOffset;
+		Vector3 position = this.hairObjectToFollow.customLineRenderer.transform.TransformPoint(this.hairObjectToFollow.customLineRenderer.m_Points[this.pointIndex].position + this.positionOffset);
+		position.z = this.zOffset;
 		if (this.belongsToBackHair)
 		{
-			vector.z -= 0.12f;
+			position.z -= 0.12f;
 		}
-		gameObject.transform.position = vector;
+		gameObject.transform.position = position;
 		gameObject.transform.rotation = Quaternion.Euler(0f, 0f, this.hairRotation() - this.initialAngle);
 	}
 
 	private void updateHat()
 	{
-		Vector3 a = gameObject.transform.position;
-		Vector3 b = gameObject.transform.position;
-		b.z = this.zOffset;
-		b = Vector3.Lerp(a, b, 10f * Time.deltaTime);
-		gameObject.transform.position = b;
+		Vector3 position = gameObject.transform.position;
+		Vector3 target = gameObject.transform.position;
+		target.z = this.zOffset;
+		target = Vector3.Lerp(position, target, 10f * Time.deltaTime);
+		gameObject.transform.position = target;
 	}
 
 	private float hairRotation()
 	{
-		Vector3 vector = this.hairObjectToFollow.customLineRenderer.transform.TransformPoint(this.hairObjectToFollow.customLineRenderer.m_Points[this.pointIndex - 1].position);
-		Vector3 vector2 = this.hairObjectToFollow.customLineRenderer.transform.TransformPoint(this.hairObjectToFollow.customLineRenderer.m_Points[this.pointIndex].position);
-		return Mathf.Atan2(vector.y - vector2.y, vector.x - vector2.x) * 180f / 3.1415f;
+		Vector3 previousPoint = this.hairObjectToFollow.customLineRenderer.transform.TransformPoint(this.hairObjectToFollow.customLineRenderer.m_Points[this.pointIndex - 1].position);
+		Vector3 point = this.hairObjectToFollow.customLineRenderer.transform.TransformPoint(this.hairObjectToFollow.customLineRenderer.m_Points[this.pointIndex].position);
+		return Mathf.Atan2(previousPoint.y - point.y, previousPoint.x - point.x) * 180f / 3.1415f;
 	}
 }
