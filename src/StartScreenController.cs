@@ -71,8 +71,7 @@ public class StartScreenController : MonoBehaviour
 		homeButtonNormalRect = homeButton.pixelInset;
 		
 		cameraStartPosition = Camera.main.transform.position;
-		PlayButton b = playButton.GetComponent<PlayButton>();
-		b.startScreenController = this;
+		playButton.GetComponent<PlayButton>().startScreenController = this;
 		
 		SharedGameState.Instance.forceHighFPS(true);
 		
@@ -122,14 +121,14 @@ public class StartScreenController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		
-		FingerGestures.OnFingerDown += new FingerGestures.FingerDownEventHandler(this.HandleFingerGesturesOnFingerDown);
+		FingerGestures.OnFingerDown += this.HandleFingerGesturesOnFingerDown;
 		FingerGestures.OnFingerUp += this.HandleFingerGesturesOnFingerUp;
 		
 	}
 	
 	private void OnDisable()
 	{
-		FingerGestures.OnFingerDown -= new FingerGestures.FingerDownEventHandler(this.HandleFingerGesturesOnFingerDown);
+		FingerGestures.OnFingerDown -= this.HandleFingerGesturesOnFingerDown;
 		FingerGestures.OnFingerUp -= this.HandleFingerGesturesOnFingerUp;
 	}
 	
@@ -149,12 +148,12 @@ public class StartScreenController : MonoBehaviour
 		{
 			return null;
 		}
-		PhotoRenderer component = renderCharacters.GetComponent<PhotoRenderer>();
-		foreach (GameObject current in component.photoFrames)
+		PhotoRenderer photoRenderer = renderCharacters.GetComponent<PhotoRenderer>();
+		foreach (GameObject photoFrame in photoRenderer.photoFrames)
 		{
-			if (current == h.collider.gameObject)
+			if (photoFrame == h.collider.gameObject)
 			{
-				return current;
+				return photoFrame;
 			}
 		}
 		return null;
@@ -181,8 +180,8 @@ public class StartScreenController : MonoBehaviour
 		forParentsDown = false;
 		homeButtonDown = false;
 		
-		GameObject gameObject = this.gameObjectForFingerPos(fingerPos);
-		if (gameObject == null)
+		GameObject photo = this.gameObjectForFingerPos(fingerPos);
+		if (photo == null)
 		{
 			if (this.activePhoto != null)
 			{
@@ -191,12 +190,11 @@ public class StartScreenController : MonoBehaviour
 			this.activePhoto = null;
 			return;
 		}
-		if (gameObject == this.activePhoto)
+		if (photo == this.activePhoto)
 		{
-			PhotoRenderer component = renderCharacters.GetComponent<PhotoRenderer>();
-			component.animatePhoto(gameObject);
+			renderCharacters.GetComponent<PhotoRenderer>().animatePhoto(photo);
 			this.didSelectPhoto = true;
-			base.StartCoroutine(this.loadScene(gameObject.GetComponent<CharacterPhoto>()));
+			base.StartCoroutine(this.loadScene(photo.GetComponent<CharacterPhoto>()));
 			this.FadeOutHomeButton();
 			this.characterPhotosDisabled = true;
 		}
@@ -237,12 +235,12 @@ public class StartScreenController : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = this.gameObjectForFingerPos(fingerPos);
-		if (gameObject == null)
+		GameObject photo = this.gameObjectForFingerPos(fingerPos);
+		if (photo == null)
 		{
 			return;
 		}
-		this.activePhoto = gameObject;
+		this.activePhoto = photo;
 		this.HighlightActive();
 	}
 	
