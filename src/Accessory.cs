@@ -55,10 +55,10 @@ public class Accessory : MonoBehaviour
 		}
 		float closestDistance = 1f;
 		int closestIndex = 1;
-		Vector2 pointInHair = h.transform.InverseTransformPoint(gameObject.transform.position);
+		Vector3 positionInHair = h.transform.InverseTransformPoint(gameObject.transform.position);
 		for (int i = 0; i < h.customLineRenderer.vertexCount; i++)
 		{
-			float distance = Vector2.Distance(h.customLineRenderer.m_Points[i].position, pointInHair);
+			float distance = Vector2.Distance(h.customLineRenderer.m_Points[i].position, positionInHair);
 			if (distance < closestDistance)
 			{
 				closestDistance = distance;
@@ -69,7 +69,6 @@ public class Accessory : MonoBehaviour
 		{
 			closestIndex = 2;
 		}
-		Vector3 positionInHair = h.transform.InverseTransformPoint(gameObject.transform.position);
 		this.positionOffset = positionInHair - h.customLineRenderer.m_Points[closestIndex].position;
 		this.positionOffset.z = 0f;
 		this.pointIndex = closestIndex;
